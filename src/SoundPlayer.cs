@@ -5,8 +5,8 @@ using Microsoft.Xna.Framework;
 namespace Time_Pilot
 {
     /// <summary>
-    /// Wraps the XACT audio objects. Initialize must run before Play or Shutdown, because the
-    /// fields stay null until then.
+    /// Wraps the XACT audio objects. Initialize must run before Play, Update or Shutdown,
+    /// because the fields stay null until then.
     /// </summary>
     public static class SoundPlayer
     {
@@ -49,6 +49,8 @@ namespace Time_Pilot
 
         public static void Update()
         {
+            // Lets the engine advance its cues and drop the ones that have finished.
+            engine.Update();
         }
 
         /// <summary>

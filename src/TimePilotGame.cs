@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Input;
 using XNAExtras;
 
@@ -81,23 +80,18 @@ namespace Time_Pilot
             base.BeginRun();
         }
 
-        protected override void LoadGraphicsContent(bool loadAllContent)
+        protected override void LoadContent()
         {
-            if (loadAllContent)
-            {
-                sprites = content.Load<Texture2D>(@"Content\Images\sprites10");
-                intro = content.Load<Texture2D>(@"Content\Images\intro");
+            sprites = content.Load<Texture2D>(@"Content\Images\sprites10");
+            intro = content.Load<Texture2D>(@"Content\Images\intro");
 
-                font = new BitmapFont(@"Content\Fonts\courrier.xml");
-            }
+            font = new BitmapFont(@"Content\Fonts\courrier.xml");
         }
 
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent()
         {
-            if (unloadAllContent)
-            {
-                content.Unload();
-            }
+            content.Unload();
+            SoundPlayer.Shutdown();
         }
 
         protected override void Update(GameTime gameTime)
@@ -120,7 +114,7 @@ namespace Time_Pilot
         {
             graphics.GraphicsDevice.Clear(screen.getYear().color());
 
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
 
             if (startGame)
             {

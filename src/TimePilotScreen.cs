@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 
 using Time_Pilot.FlyingObjects;
 using Time_Pilot.Years;
@@ -320,9 +319,6 @@ namespace Time_Pilot
                 foreach (TimedString s in ss)
                 {
                     timedStrings.Remove(s);
-                    // Expiring strings also decrement nbFlyingObjects, so the counter can drop
-                    // below the real plane count and later waves add more planes.
-                    nbFlyingObjects--;
                 }
 
                 elaspedCounter = 0;
@@ -520,9 +516,6 @@ namespace Time_Pilot
                             {
                                 explosions.Add(new Explosion(plane.getPosition(), "a"));
                                 plane.endCourse = true;
-                                // Counted down here as well as when the flagged planes are swept
-                                // in update, so nbFlyingObjects drops twice per plane.
-                                nbFlyingObjects--;
                             }
                             ready1 = true;
                         }

@@ -88,15 +88,16 @@ namespace Time_Pilot.FlyingObjects
                 {
                     toRemove.Add(b);
                     nbHits++;
-                    // This returns straight away, so the bullets collected in toRemove are never
-                    // removed from the list.
-                    return 0;
+                    break;
                 }
             }
             foreach (FlyingObject b in toRemove)
             {
                 bullets.Remove(b);
             }
+            // One bullet counts as one hit, and it is used up.
+            if (toRemove.Count > 0)
+                return 0;
             if (Math.Abs(position.X - 244) < 50 && Math.Abs(position.Y - 195) < 22)
             {
                 return 1;

@@ -77,10 +77,8 @@ namespace Time_Pilot.FlyingObjects
                 }
                 else if (bullets.Count > 0)
                 {
-                    // Count shrinks as entries are removed, so this takes out about a third of the
-                    // bullets, skipping every other one, not the oldest half.
-                    for (int i = 0; i < bullets.Count / 2; i++)
-                        bullets.RemoveAt(i);
+                    // The oldest half of the bullets makes room for the new volley.
+                    bullets.RemoveRange(0, bullets.Count / 2);
                     bullets.Add(b1);
                     bullets.Add(b2);
                     bullets.Add(b3);
@@ -144,8 +142,7 @@ namespace Time_Pilot.FlyingObjects
                     {
                         if (i >= bullets.Count - 3)
                         {
-                            // Both turn methods bend the bullets counter-clockwise.
-                            fo.turnCounterClockWise(10);
+                            fo.turnClockWise(10);
                         }
                         i++;
                     }
