@@ -129,6 +129,27 @@ namespace Time_Pilot.Tests
         }
 
         [Fact]
+        public void AnEnemyDropsOneBombAtATimeAndTheNextOnceTheLastLeavesBySide()
+        {
+            TimePilotScreen screen = new TimePilotScreen(game);
+            FlyingObject[] droppers = { new Biplane(0, new Point(200, 100), screen),
+                new Helicopter(0, new Point(200, 100), screen), new Mirage(0, new Point(200, 100), screen) };
+            foreach (FlyingObject plane in droppers)
+            {
+                plane.dropBomb();
+                plane.dropBomb();
+                FlyingObject first = Assert.Single(screen.bullets.Cast<FlyingObject>());
+
+                // Off the left edge at mid-height: the screen sweeps it, and the plane drops anew.
+                first.setPosition(new Point(-5, 200));
+                Peek.Update(screen, 1);
+                plane.dropBomb();
+                Assert.NotSame(first, Assert.Single(screen.bullets.Cast<FlyingObject>()));
+                screen.bullets.Clear();
+            }
+        }
+
+        [Fact]
         public void TheNextLifeComes50000LaterAndOneAwardGivesOneLife()
         {
             Score score = new TimePilotScreen(game).score;

@@ -80,8 +80,8 @@ namespace Time_Pilot.FlyingObjects
 
         public override void dropBomb()
         {
-            // The old bomb must be off-screen on both axes before a new one is dropped.
-            if (bomb == null || ((bomb.posX() < 0 || bomb.posX() > 527) && (bomb.posY() < 0 || bomb.posY() > 428)))
+            // The old bomb must be off-screen on either axis before a new one is dropped.
+            if (bomb == null || ((bomb.posX() < 0 || bomb.posX() > 527) || (bomb.posY() < 0 || bomb.posY() > 428)))
             {
                 bomb = new ManualBomb(new Point(position.X, position.Y), tp, screen);
                 screen.bullets.Add(bomb);

@@ -79,9 +79,9 @@ namespace Time_Pilot.FlyingObjects
 
         public override void dropBomb()
         {
-            // Unlike the bullet, the old missile must be off-screen on both axes before a new one
+            // Like the bullet, the old missile must be off-screen on either axis before a new one
             // is dropped.
-            if (missile == null || ((missile.posX() < 0 || missile.posX() > 527) && (missile.posY() < 0 || missile.posY() > 428)))
+            if (missile == null || ((missile.posX() < 0 || missile.posX() > 527) || (missile.posY() < 0 || missile.posY() > 428)))
             {
                 missile = new Missile(new Point(position.X, position.Y), direction, screen);
                 screen.bullets.Add(missile);

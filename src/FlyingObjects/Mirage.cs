@@ -66,8 +66,8 @@ namespace Time_Pilot.FlyingObjects
         }
         public override void dropBomb()
         {
-            // A new missile needs the old one off-screen on both axes at once.
-            if (missile == null || ((missile.posX() < 0 || missile.posX() > 527) &&
+            // A new missile needs the old one off-screen on either axis, as the bullet does.
+            if (missile == null || ((missile.posX() < 0 || missile.posX() > 527) ||
             (missile.posY() < 0 || missile.posY() > 428)))
             {
                 this.missile = new Missile(new Point(this.position.X, this.position.Y), this.direction, this.screen);
