@@ -65,9 +65,9 @@ namespace Time_Pilot.Years
             Point[] place4 = new Point[] { new Point(0, 0), new Point(-20, -20), new Point(20, -20) };
 
             Point[] place5 = new Point[] { new Point(0, 0), new Point(20, -20), new Point(20, 20), new Point(30, -30), new Point(30, 30) };
-            Point[] place7 = new Point[] { new Point(0, 0), new Point(-20, 20), new Point(20, 20), new Point(-30, 30), new Point(-30, 30)  };
+            Point[] place7 = new Point[] { new Point(0, 0), new Point(-20, 20), new Point(20, 20), new Point(-30, 30), new Point(30, 30)  };
 
-            Point[] place8 = new Point[] { new Point(0, 0), new Point(-20, 20), new Point(20, 20), new Point(-30, 30), new Point(-30, 30) };
+            Point[] place8 = new Point[] { new Point(0, 0), new Point(-20, 20), new Point(20, 20), new Point(-30, 30), new Point(30, 30) };
             Point[] place6 = new Point[] { new Point(0, 0), new Point(-20, -20), new Point(20, -20), new Point(-30, -30), new Point(30, -30) };
 
             int startX = 0, startY = 0, i = 0;

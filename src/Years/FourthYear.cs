@@ -67,8 +67,8 @@ namespace Time_Pilot.Years
             Point[] four = new Point[] { new Point(0, 0), new Point(-20, -20), new Point(20, -20) };
 
             Point[] five = new Point[] { new Point(0, 0), new Point(20, -20), new Point(20, 20), new Point(30,-30), new Point(30,30) };
-            Point[] six = new Point[] { new Point(0, 0), new Point(-20, 20), new Point(20, 20), new Point(-30,30), new Point(-30,30) };
-            Point[] seven = new Point[] { new Point(0, 0), new Point(-20, 20), new Point(20, 20), new Point(-30,30), new Point(-30,30) };
+            Point[] six = new Point[] { new Point(0, 0), new Point(-20, 20), new Point(20, 20), new Point(-30,30), new Point(30,30) };
+            Point[] seven = new Point[] { new Point(0, 0), new Point(-20, 20), new Point(20, 20), new Point(-30,30), new Point(30,30) };
             Point[] eight = new Point[] { new Point(0, 0), new Point(-20,-20), new Point(20, -20), new Point(-30, -30), new Point(30, -30) };
 
             int posX = 0;
