@@ -95,7 +95,7 @@ namespace Time_Pilot
         {
             string s = "1-UP: " + getPoints();
             int wid = bmFont.MeasureString(s);
-            bmFont.DrawString(10, 15, Color.White, s, (int)wid);
+            bmFont.DrawString(10, 15, Color.White, s, wid);
 
             for (int i = 0; i < getLives(); i++)
                 theSpriteBatch.Draw(texture, new Rectangle(200 + 30 * i, -10, 38, 38), miniTP, Color.White);

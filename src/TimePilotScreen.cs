@@ -9,8 +9,6 @@ using Microsoft.Xna.Framework.Content;
 using Time_Pilot.FlyingObjects;
 using Time_Pilot.Years;
 
-using System;
-
 namespace Time_Pilot
 {
     /// <summary>
@@ -253,10 +251,9 @@ namespace Time_Pilot
 
                 if (parachute != null)
                 {
-                    int res;
                     // isHitBy(null) is passed no bullet list; a result of 1 means the player
                     // touched the parachute, worth 500.
-                    if ((res = parachute.isHitBy(null)) == 1)
+                    if (parachute.isHitBy(null) == 1)
                     {
                         score.addPoints(500);
                         TimedString s = new TimedString("500", parachute.getPosition(), TimePilotGame.font, Color.White, true);

@@ -22,11 +22,11 @@ namespace Time_Pilot.FlyingObjects
             if (position.X < -140 ) position.X = 547;
             else if (position.X > 547) position.X = -136;
             else
-                position.X += (int)(Math.Cos(rad(direction)) * (2 + (int)(this.speed)));
+                position.X += (int)(Math.Cos(rad(direction)) * (2 + this.speed));
             if (position.Y < -80) position.Y = 448;
             else if (position.Y > 448) position.Y = -71;
             else
-                position.Y += (int)(Math.Sin(rad(direction)) * (2 + (int)(this.speed)));
+                position.Y += (int)(Math.Sin(rad(direction)) * (2 + this.speed));
         }
 
         public override void Draw(SpriteBatch theSpriteBatch, Texture2D texture)

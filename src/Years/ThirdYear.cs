@@ -71,22 +71,22 @@ namespace Time_Pilot.Years
                 xHelicopter = -30;
                 // Digits 0 to 9 mod 5 hit each index exactly twice, so every heading is equally
                 // likely.
-                dir = rightDirHelicopter[(int)((int)(new Random().NextDouble() * 10) % 5)];
+                dir = rightDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
             }
             else if (r > 0.25 && r <= 0.5)
             {
                 xHelicopter = 557;
-                dir = upDirHelicopter[(int)((int)(new Random().NextDouble() * 10) % 5)];
+                dir = upDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
             }
             else if (r > 0.5 && r <= 0.75)
             {
                 yHelicopter = -30;
-                dir = fourDirHelicopter[(int)((int)(new Random().NextDouble() * 10) % 5)];
+                dir = fourDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
             }
             else if (r > 0.75 && r <= 1)
             {
                 yHelicopter = 458;
-                dir = leftDirHelicopter[(int)((int)(new Random().NextDouble() * 10) % 5)];
+                dir = leftDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
             }
 
             // The coordinate still at 0 runs along the chosen edge. It is randomised to [0, 526]
