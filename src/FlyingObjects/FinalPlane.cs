@@ -59,13 +59,13 @@ namespace Time_Pilot.FlyingObjects
                 position.X += (int)(Math.Cos(rad(screen.timepilot.oppositeDirection())) * (3 + speed));
                 position.Y += (int)(Math.Sin(rad(screen.timepilot.oppositeDirection())) * (3 + speed));
             }
-            int i;
+            int valIsHit;
             //Collide detection
-            if ((i = isHitBy(screen.timepilot.bullets)) <= 1)
+            if ((valIsHit = isHitBy(screen.timepilot.bullets)) <= 1)
             {
                 // Results 0 and 1 both count as a hit: 0 is a player bullet, 1 is contact with the
                 // player's plane near the centre.
-                screen.finalPlaneIsHit(this,i, nbHits);
+                screen.finalPlaneIsHit(this,valIsHit, nbHits);
             }
             // Once nbHits reaches 6 the plane reports an extra hit each step, e.g. 12 hits give
             // two extra calls.

@@ -58,7 +58,7 @@ namespace Time_Pilot.FlyingObjects
                 // Drifts 4 px opposite the player's heading, on top of its own movement.
                 position.X += (int)(Math.Cos(rad(tp.oppositeDirection())) * (3 + speed));
                 position.Y += (int)(Math.Sin(rad(tp.oppositeDirection())) * (3 + speed));
-                int valIsHit = 10;
+                int valIsHit;
                 if ((valIsHit = isHitBy(tp.bullets)) <= 1)
                 {
                     screen.planeIsHit(this, valIsHit);

@@ -59,10 +59,10 @@ namespace Time_Pilot.FlyingObjects
             // sky while the player stays centred.
             this.position.X += (int)(System.Math.Cos(rad(timePilot.oppositeDirection())) * speed);
             this.position.Y += (int)(System.Math.Sin(rad(timePilot.oppositeDirection())) * speed);
-            int test = 10;
+            int valIsHit;
             // isHitBy results above 1 mean no contact; 0 and 1 are passed to projectileIsHit.
-            if ( (test = isHitBy(timePilot.bullets)) <= 1 )
-                screen.projectileIsHit(this, test);
+            if ( (valIsHit = isHitBy(timePilot.bullets)) <= 1 )
+                screen.projectileIsHit(this, valIsHit);
         }
 
         public override void Draw(SpriteBatch theSpriteBatch, Texture2D texture)

@@ -44,13 +44,12 @@ namespace Time_Pilot.FlyingObjects
             else {
                 base.step();
                 // Moves along the player's opposite direction, at 3 plus speed pixels per step.
-                position.X += (int)(Math.Cos(rad((tp.oppositeDirection())))*(3 + (int)(this.speed)));
-                position.Y += (int)(Math.Sin(rad((tp.oppositeDirection())))*(3 + (int)(this.speed)));
+                position.X += (int)(Math.Cos(rad(tp.oppositeDirection()))*(3 + this.speed));
+                position.Y += (int)(Math.Sin(rad(tp.oppositeDirection()))*(3 + this.speed));
 
-                int nbHit = 10;
-                nbHit = isHitBy(tp.bullets);
+                int valIsHit = isHitBy(tp.bullets);
                 // Only a result of 1 or less is passed to planeIsHit.
-                if (nbHit <= 1) screen.planeIsHit(this, nbHit);
+                if (valIsHit <= 1) screen.planeIsHit(this, valIsHit);
             }
         }
         public override void fire()

@@ -41,7 +41,7 @@ namespace Time_Pilot.FlyingObjects
             position.X += (int)(Math.Cos(rad(tp.oppositeDirection())) * speed);
             position.Y += (int)(Math.Sin(rad(tp.oppositeDirection())) * speed);
 
-            int valIsHit = 10;
+            int valIsHit;
             // Only a bullet hit (0) or contact with the player (1) is reported.
             if ((valIsHit = isHitBy(tp.bullets)) <= 1)
             {

@@ -63,11 +63,11 @@ namespace Time_Pilot.FlyingObjects
                 position.X += (int)(Math.Cos(rad(tp.oppositeDirection())) * (3 + speed));
                 position.Y += (int)(Math.Sin(rad(tp.oppositeDirection())) * (3 + speed));
                 // Collisions are checked only on steps where the plane has not just wrapped.
-                int i;
+                int valIsHit;
                 //Collide detection
-                if ((i =isHitBy(tp.bullets)) <= 1)
+                if ((valIsHit =isHitBy(tp.bullets)) <= 1)
                 {
-                    screen.planeIsHit(this,i);
+                    screen.planeIsHit(this,valIsHit);
                 }
             }
 
