@@ -47,19 +47,19 @@ namespace Time_Pilot.Years
         public override void addPlane(ArrayList planes, int nbLeft)
         {
             // Each table holds five headings for one entry edge, all pointing into the screen:
-            // rightDir for the left edge, upDir for the right edge, fourDir for the top edge and
-            // leftDir for the bottom edge.
-            int[] fourDirHelicopter = { 30, 60, 90, 120, 150 };
-            int[] leftDirHelicopter = { 210, 240, 270, 300, 330 };
-            int[] upDirHelicopter = { 120, 150, 180, 210, 240 };
+            // rightDir for the left edge, leftDir for the right edge, downDir for the top edge and
+            // upDir for the bottom edge.
+            int[] downDirHelicopter = { 30, 60, 90, 120, 150 };
+            int[] upDirHelicopter = { 210, 240, 270, 300, 330 };
+            int[] leftDirHelicopter = { 120, 150, 180, 210, 240 };
             int[] rightDirHelicopter = { 60, 30, 0, 330, 300 };
             
             // The offsets are subtracted from the entry point. A left-edge squad at (-30, y) gets
             // wingmen at (-10, y + 20) and (-10, y - 20).
-            Point[] fourDir = { new Point(0, 0), new Point(20, -20), new Point(20, 20) };
-            Point[] leftDir = { new Point(0, 0), new Point(-20, -20), new Point(-20, 20) };
+            Point[] leftDir = { new Point(0, 0), new Point(20, -20), new Point(20, 20) };
+            Point[] rightDir = { new Point(0, 0), new Point(-20, -20), new Point(-20, 20) };
             Point[] upDir = { new Point(0, 0), new Point(-20, 20), new Point(20, 20) };
-            Point[] rightDir = { new Point(0, 0), new Point(-20, -20), new Point(20, -20) };
+            Point[] downDir = { new Point(0, 0), new Point(-20, -20), new Point(20, -20) };
 
             int xHelicopter = 0;
             int yHelicopter = 0;
@@ -76,17 +76,17 @@ namespace Time_Pilot.Years
             else if (r > 0.25 && r <= 0.5)
             {
                 xHelicopter = 557;
-                dir = upDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
+                dir = leftDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
             }
             else if (r > 0.5 && r <= 0.75)
             {
                 yHelicopter = -30;
-                dir = fourDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
+                dir = downDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
             }
             else if (r > 0.75 && r <= 1)
             {
                 yHelicopter = 458;
-                dir = leftDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
+                dir = upDirHelicopter[(int)(new Random().NextDouble() * 10) % 5];
             }
 
             // The coordinate still at 0 runs along the chosen edge. It is randomised to [0, 526]
@@ -105,7 +105,7 @@ namespace Time_Pilot.Years
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        Helicopter heli = new Helicopter(dir, new Point(xHelicopter - leftDir[i].X, yHelicopter - leftDir[i].Y), screen);
+                        Helicopter heli = new Helicopter(dir, new Point(xHelicopter - rightDir[i].X, yHelicopter - rightDir[i].Y), screen);
                         planes.Add(heli);
                     }
                     screen.nbFlyingObjects += 3; // Need to increase the number of flying objects because they are 3 instead of 1
@@ -114,7 +114,7 @@ namespace Time_Pilot.Years
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        Helicopter heli = new Helicopter(dir, new Point(xHelicopter - fourDir[i].X, yHelicopter - fourDir[i].Y), screen);
+                        Helicopter heli = new Helicopter(dir, new Point(xHelicopter - leftDir[i].X, yHelicopter - leftDir[i].Y), screen);
                         planes.Add(heli);
                     }
                     screen.nbFlyingObjects += 3;
@@ -123,7 +123,7 @@ namespace Time_Pilot.Years
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        Helicopter heli = new Helicopter(dir, new Point(xHelicopter - rightDir[i].X, yHelicopter - rightDir[i].Y), screen);
+                        Helicopter heli = new Helicopter(dir, new Point(xHelicopter - downDir[i].X, yHelicopter - downDir[i].Y), screen);
                         planes.Add(heli);
                     }
                     screen.nbFlyingObjects += 3;
