@@ -9,7 +9,7 @@ using Xunit;
 namespace Time_Pilot.Tests
 {
     /// <summary>
-    /// The rules under the jobs: turning, firing, waves, hits, lives and the era cycle.
+    /// The rules under what a player meets: turning, firing, waves, hits, lives and the era cycle.
     /// </summary>
     [Collection("game")]
     public class RuleTests

@@ -12,11 +12,11 @@ namespace Time_Pilot.Tests
     /// One test for each thing a player meets, through the screen that the game makes.
     /// </summary>
     [Collection("game")]
-    public class JobTests
+    public class PlayerTests
     {
         private readonly TestGame game;
 
-        public JobTests(GameFixture fixture)
+        public PlayerTests(GameFixture fixture)
         {
             game = fixture.Game;
         }
