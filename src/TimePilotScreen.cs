@@ -276,9 +276,9 @@ namespace Time_Pilot
                 }
 
                 ArrayList temp = new ArrayList();
-                foreach (FlyingObject explosion in explosions)
+                foreach (Explosion explosion in explosions)
                 {
-                    if (((Explosion)explosion).timeToLive > 0)
+                    if (explosion.timeToLive > 0)
                         explosion.step();
                     else
                         temp.Add(explosion);

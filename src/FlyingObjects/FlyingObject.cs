@@ -133,9 +133,8 @@ namespace Time_Pilot.FlyingObjects
         {
             ArrayList bulletsHit = new ArrayList();
 
-            foreach (Object b in bullets) // Goes through all bullets present on screen
+            foreach (FlyingObject bullet in bullets) // Goes through all bullets present on screen
             {
-                FlyingObject bullet = (FlyingObject)b;
                 // Sprites are drawn from position - 38 to position, so position - 19 is the sprite
                 // centre. A hit is a 30x30 box around it.
                 if (Math.Abs(position.X - 19 - bullet.posX()) < 15 && Math.Abs(position.Y - 19 - bullet.posY()) < 15)
@@ -146,9 +145,8 @@ namespace Time_Pilot.FlyingObjects
 
             // Removal happens in a second pass because removing from an ArrayList inside its own
             // foreach throws. Every bullet that hit is consumed.
-            foreach (Object b in bulletsHit)
+            foreach (FlyingObject bullet in bulletsHit)
             {
-                FlyingObject bullet = (FlyingObject)b;
                 bullets.Remove(bullet);
             }
 
